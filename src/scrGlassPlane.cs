@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// A glass wheel: when fltRotatingSpeed is nonzero it spins by torque and pushes fireflies, and
+/// when it is zero it is held fixed.
+/// </summary>
+public class scrGlassPlane : MonoBehaviour
+{
+	GameObject objCollided;
+	public float fltRotatingSpeed;	// угловая скорость ('0' - фиксированная платформа)
+										
+	void Awake()
+	{
+		if (fltRotatingSpeed != 0)	// если вращающаяся платформа
+		{
+			// The large torque below is bounded by this cap, so the spin rate settles at twice
+			// fltRotatingSpeed.
+			rigidbody.maxAngularVelocity = fltRotatingSpeed / 0.5f;	// задание максимума угловой скорости
+		}
+		else
+		{
+			rigidbody.freezeRotation = true;
+		}
+	}
+	
+	void FixedUpdate()
+	{
+		if (fltRotatingSpeed != 0)	// если вращающаяся платформа
+		{
+			rigidbody.AddTorque(0, 0, - fltRotatingSpeed * 1000000, ForceMode.Force);	// задание платформе угловой скорости
+		}
+	}
+	
+	void OnCollisionStay(Collision colGlass)	// столкновения с объектом
+	{
+		if (fltRotatingSpeed != 0)	// если вращающаяся платформа
+		{
+			if (colGlass.gameObject.tag == "tagFirefly")	// если столкновение с объектом, имеющим тег "tagFirefly"
+			{
+				// The angular velocity vector is used as the force, so the push follows the
+				// wheel's spin axis and its sign.
+				colGlass.gameObject.rigidbody.AddForce(rigidbody.angularVelocity * 2.5f, ForceMode.Impulse);	// колесо прокручивает светлячка
+			}
+		}
+	}
+}
