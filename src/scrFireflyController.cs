@@ -135,6 +135,7 @@ public class scrFireflyController : MonoBehaviour {
 					audio.Play();
 				}
 				if(lnkLevelController.bolSettingsVibration){
+					Handheld.Vibrate();
 				}
 				fltTimer2 = Time.time;
 				

@@ -1,4 +1,5 @@
 // Builds a test's objects as a scene would, on an engine emptied before each test.
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -31,6 +32,8 @@ public abstract class SceneTest
 		Assembly.Load("Example").EntryPoint.Invoke(null, new object[] { new string[0] });
 		return GameObject.FindGameObjectWithTag("tagController").GetComponent<scrLevelController>();
 	}
+
+	protected static Texture2D[] Textures(int intCount) => Enumerable.Range(0, intCount).Select(_ => new Texture2D()).ToArray();
 
 	protected static void Send(string strMessage, params Component[] components)
 	{

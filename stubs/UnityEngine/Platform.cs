@@ -109,4 +109,12 @@ namespace UnityEngine
 
 		public static void DeleteAll() => dicInts.Clear();
 	}
+
+	/// <summary>A device stand-in that counts its calls to Vibrate.</summary>
+	public static class Handheld
+	{
+		public static int vibrations;
+
+		public static void Vibrate() => vibrations++;
+	}
 }

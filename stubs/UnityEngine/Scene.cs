@@ -77,6 +77,7 @@ namespace UnityEngine
 			Application.loadedLevel = -1;
 			Application.quitRequested = false;
 			PlayerPrefs.DeleteAll();
+			Handheld.vibrations = 0;
 		}
 	}
 
