@@ -87,17 +87,17 @@ public class GameTests : SceneTest
 		Send("Awake", lnkLamp, lnkFixedLamp);
 		Assert.Equal(0, lnkLamp.fltLightIntensity);
 
-		Click(lnkLamp, 640, 360, 640, 360);
+		Click(lnkLamp, 640, 640);
 		Assert.Equal(1, lnkLamp.fltLightIntensity);
 		Assert.Equal(2.25f, lnkLamp.objLight.transform.localScale.x);
 		Assert.Same(lnkLamp.texStatus[1], lnkLamp.renderer.material.mainTexture);
 		Assert.True(lnkLamp.audio.isPlaying);
-		Click(lnkLamp, 640, 360, 640, 360);
+		Click(lnkLamp, 640, 640);
 		Assert.Equal(0, lnkLamp.fltLightIntensity);
 		Assert.Equal(1, lnkLamp.objLight.transform.localScale.x);
 		Assert.Same(lnkLamp.texStatus[0], lnkLamp.renderer.material.mainTexture);
 
-		Click(lnkFixedLamp, 640 + 5 * 36, 360, 640 + 5 * 36, 360);
+		Click(lnkFixedLamp, 640 + 5 * 36, 640 + 5 * 36);
 		Assert.Equal(1, lnkFixedLamp.fltLightIntensity);
 		Assert.Same(lnkFixedLamp.texStatus[2], lnkFixedLamp.renderer.material.mainTexture);
 		for (int i = 0; i < 20; i++)

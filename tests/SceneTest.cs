@@ -43,16 +43,26 @@ public abstract class SceneTest
 		}
 	}
 
-	/// <summary>A mouse press at one pixel and its release at another, an Update frame each.</summary>
-	protected static void Click(Component button, float fltPressX, float fltPressY, float fltReleaseX, float fltReleaseY)
+	/// <summary>A mouse press and its release on row 360 of the screen, an Update frame each; pixel 640 is world x = 0, 36 pixels a unit.</summary>
+	protected static void Click(Component button, float fltPressX, float fltReleaseX)
 	{
-		Input.mousePosition = new Vector3(fltPressX, fltPressY, 0);
+		Input.mousePosition = new Vector3(fltPressX, 360, 0);
 		Input.mouseButton = Input.mouseButtonDown = true;
 		Send("Update", button);
-		Input.mousePosition = new Vector3(fltReleaseX, fltReleaseY, 0);
+		Input.mousePosition = new Vector3(fltReleaseX, 360, 0);
 		Input.mouseButton = Input.mouseButtonDown = false;
 		Input.mouseButtonUp = true;
 		Send("Update", button);
 		Input.mouseButtonUp = false;
+	}
+
+	/// <summary>A touch that begins and ends on row 360 of the screen, an Update frame each.</summary>
+	protected static void Tap(Component button, float fltBeginX, float fltEndX)
+	{
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(fltBeginX, 360) } };
+		Send("Update", button);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(fltEndX, 360) } };
+		Send("Update", button);
+		Input.touches = new Touch[0];
 	}
 }
