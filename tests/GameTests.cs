@@ -37,6 +37,11 @@ public class GameTests : SceneTest
 		Assert.Equal(1, lnkLight.objLight.transform.localScale.x);
 		Assert.Same(lnkLight.texStatus[0], lnkLight.renderer.material.mainTexture);
 		Assert.False(lnkLight.audio.isPlaying);
+
+		SystemInfo.deviceType = DeviceType.Handheld;
+		Input.touches = new[] { new Touch { phase = TouchPhase.Stationary, position = new Vector2(640, 360) } };
+		Send("Update", lnkLight);
+		Assert.Equal(0.025f, lnkLight.fltLightIntensity);
 	}
 
 	[Fact]
@@ -96,6 +101,9 @@ public class GameTests : SceneTest
 		Assert.Equal(0, lnkLamp.fltLightIntensity);
 		Assert.Equal(1, lnkLamp.objLight.transform.localScale.x);
 		Assert.Same(lnkLamp.texStatus[0], lnkLamp.renderer.material.mainTexture);
+		SystemInfo.deviceType = DeviceType.Handheld;
+		Tap(lnkLamp, 640, 640);
+		Assert.Equal(1, lnkLamp.fltLightIntensity);
 
 		Click(lnkFixedLamp, 640 + 5 * 36, 640 + 5 * 36);
 		Assert.Equal(1, lnkFixedLamp.fltLightIntensity);

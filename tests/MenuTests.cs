@@ -157,6 +157,11 @@ public class MenuTests : SceneTest
 		Input.mouseButton = false;
 		Send("Update", lnkScroll);
 		Assert.Equal(-20.75f, lnkScroll.transform.position.x, 4);
+		SystemInfo.deviceType = DeviceType.Handheld;
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-8, 0) } };
+		Send("Update", lnkScroll);
+		Assert.Equal(-22.75f, lnkScroll.transform.position.x, 4);
+		(SystemInfo.deviceType, Input.touches) = (DeviceType.Desktop, new Touch[0]);
 
 		lnkController.intCurrentSelectionScreen = 2;
 		lnkScroll.transform.position = new Vector3(-71.28f, 0, 0);

@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> scene = new List<GameObject>();
 		private readonly List<Component> components = new List<Component>();
 
-		public string name;
 		public string tag = "Untagged";
 		public bool activeSelf = true;
 		public Transform transform { get; }
@@ -28,7 +27,6 @@ namespace UnityEngine
 
 		public GameObject(string name)
 		{
-			this.name = name;
 			transform = AddComponent<Transform>();
 			scene.Add(this);
 		}
