@@ -46,7 +46,7 @@ namespace UnityEngine
 		{
 			Vector3 toTarget = target - current;
 			float fltDistance = toTarget.magnitude;
-			return fltDistance <= maxDistanceDelta || fltDistance == 0 ? target : current + toTarget / fltDistance * maxDistanceDelta;
+			return fltDistance <= maxDistanceDelta ? target : current + toTarget / fltDistance * maxDistanceDelta;
 		}
 
 		public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
