@@ -70,12 +70,12 @@ public class scrFireflyController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Cleared on stay as well as exit, so bolHitGlass is true for about one physics step, only
-	/// long enough for the single bounce in scrFirefly.
+	/// Kept on stay and cleared on exit, so bolHitGlass holds while touching glass, however many
+	/// physics steps run before scrFirefly's Update bounces once.
 	/// </summary>
 	void OnCollisionStay(Collision colFirefly) {
 		if(colFirefly.gameObject.tag == "tagGlass"){
-			bolHitGlass = false;
+			bolHitGlass = true;
 		}
 	}
 

@@ -48,7 +48,7 @@ public class scrFireflyGirl : MonoBehaviour {
 						bolOneTime = true;
 					}
 					if(fltTimer2 - Time.time > 0) {
-						objLight.transform.localScale = new Vector3(fltLightIntensityMax * (fltTimer2 - Time.time) / 2 + 0.9F, 2, fltLightIntensityMax * (fltTimer2 - Time.time) / 2 + 0.9F);
+						objLight.transform.localScale = new Vector3(fltLightIntensityMax * (fltTimer2 - Time.time) / lnkFireflyController.fltLength + 0.9F, 2, fltLightIntensityMax * (fltTimer2 - Time.time) / lnkFireflyController.fltLength + 0.9F);
 					}
 				} else {
 					// Leaving early restores full glow and restarts the countdown next time.

@@ -8,7 +8,7 @@ public class scrGUI_GetText : MonoBehaviour {
 	public string strRequestID;
 	public bool bolAutomaticPrint = true;
 
-	void Awake()
+	void Start()
 	{
 		lnkGUI_LanguageManager = Camera.main.GetComponent<scrGUI_LanguageManager>();
 		if(bolAutomaticPrint)

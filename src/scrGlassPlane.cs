@@ -15,7 +15,7 @@ public class scrGlassPlane : MonoBehaviour
 		{
 			// The large torque below is bounded by this cap, so the spin rate settles at twice
 			// fltRotatingSpeed.
-			rigidbody.maxAngularVelocity = fltRotatingSpeed / 0.5f;	// задание максимума угловой скорости
+			rigidbody.maxAngularVelocity = Mathf.Abs(fltRotatingSpeed) / 0.5f;	// задание максимума угловой скорости
 		}
 		else
 		{
@@ -37,9 +37,9 @@ public class scrGlassPlane : MonoBehaviour
 		{
 			if (colGlass.gameObject.tag == "tagFirefly")	// если столкновение с объектом, имеющим тег "tagFirefly"
 			{
-				// The angular velocity vector is used as the force, so the push follows the
-				// wheel's spin axis and its sign.
-				colGlass.gameObject.rigidbody.AddForce(rigidbody.angularVelocity * 2.5f, ForceMode.Impulse);	// колесо прокручивает светлячка
+				// The push runs along the rim at the firefly, the spin crossed with the direction
+				// from the wheel's centre, as large as 2.5 times the angular velocity.
+				colGlass.gameObject.rigidbody.AddForce(Vector3.Cross(rigidbody.angularVelocity, (colGlass.gameObject.transform.position - transform.position).normalized) * 2.5f, ForceMode.Impulse);	// колесо прокручивает светлячка
 			}
 		}
 	}

@@ -165,6 +165,8 @@ public class GameTests : SceneTest
 
 		Collision colGlass = new Collision { gameObject = Make<Renderer>("tagGlass").gameObject, contacts = new[] { new ContactPoint { normal = new Vector3(-1, 0, 0) } } };
 		lnkFirefly.gameObject.SendMessage("OnCollisionEnter", colGlass);
+		// A second physics step in the same frame still touches the glass.
+		lnkFirefly.gameObject.SendMessage("OnCollisionStay", colGlass);
 		Assert.Equal(-1, lnkController.vecSurfaceAngle.x);
 		Assert.Same(lnkController.adcGlassPlane, lnkController.audio.clip);
 		Send("Update", lnkDetectLights, lnkFirefly);
@@ -270,6 +272,7 @@ public class GameTests : SceneTest
 		scrGlassPlane lnkWheel = Make<scrGlassPlane>("tagGlass");
 		lnkWheel.fltRotatingSpeed = 1;
 		Rigidbody rigFirefly = Make<Rigidbody>("tagFirefly");
+		rigFirefly.transform.position = new Vector3(0, 1, 0);
 		Rigidbody rigStone = Make<Rigidbody>();
 		Send("Awake", lnkFixed, lnkWheel);
 		Assert.True(lnkFixed.rigidbody.freezeRotation);
@@ -282,7 +285,8 @@ public class GameTests : SceneTest
 		lnkWheel.gameObject.SendMessage("OnCollisionStay", new Collision { gameObject = rigFirefly.gameObject });
 		lnkWheel.gameObject.SendMessage("OnCollisionStay", new Collision { gameObject = rigStone.gameObject });
 		lnkFixed.gameObject.SendMessage("OnCollisionStay", new Collision { gameObject = rigFirefly.gameObject });
-		Assert.Equal(-5, rigFirefly.velocity.z, 4);
+		// Rolled along the rim: the spin (0, 0, -2) at the firefly above the centre points along +x.
+		Assert.Equal((5f, 0f, 0f), (rigFirefly.velocity.x, rigFirefly.velocity.y, rigFirefly.velocity.z));
 		Assert.Equal(0, rigStone.velocity.z);
 	}
 

@@ -12,6 +12,7 @@ public class MenuTests : SceneTest
 		lnkText.GetComponent<TextMesh>().text = "Sound: ";
 		lnkText.strRequestID = "Settings-On";
 		Send("Awake", lnkText);
+		Send("Start", lnkText);
 		Assert.Equal("Sound: On", lnkText.GetComponent<TextMesh>().text);
 		Assert.Null(lnkText.GetText("Unknown"));
 		lnkLanguageManager.intCurrentLanguage = 2;
@@ -25,6 +26,16 @@ public class MenuTests : SceneTest
 		Send("Awake", lnkImage);
 		Assert.Same(lnkImage.texLanguage[1], lnkImage.renderer.material.mainTexture);
 		Assert.Equal((2, -1.5f), (lnkImage.transform.localScale.x, lnkImage.transform.position.x));
+
+		// A text in a scene whose manager has not started yet prints once the words are filled.
+		GameObject.ClearScene();
+		scrGUI_LanguageManager lnkNewManager = Make<Camera>("MainCamera").gameObject.AddComponent<scrGUI_LanguageManager>();
+		lnkNewManager.txtDictionary = lnkLanguageManager.txtDictionary;
+		lnkText = Make<scrGUI_GetText>();
+		lnkText.strRequestID = "Settings-On";
+		Send("Awake", lnkText, lnkNewManager);
+		Send("Start", lnkNewManager, lnkText);
+		Assert.Equal("On", lnkText.GetComponent<TextMesh>().text);
 	}
 
 	private static T Clickable<T>(float fltX) where T : Component, new()
@@ -216,6 +227,7 @@ public class MenuTests : SceneTest
 		lnkGUI.bolTutorial = true;
 		lnkGUI.transform.position = new Vector3(0, 0, -41);
 		Send("Awake", lnkGUI);
+		Send("Start", lnkGUI);
 		(lnkFirefly.bolLevelCompleted, lnkFirefly.bolFireflyDead) = (bolCompleted, !bolCompleted);
 
 		Send("Update", lnkGUI);

@@ -148,6 +148,7 @@ public class SettingsTests : SceneTest
 			(lnkStatus[i].intSettingIndex, lnkStatus[i].objText) = (i, lnkWords.gameObject);
 		}
 		Send("Awake", lnkWords);
+		Send("Start", lnkWords);
 		Send("Awake", lnkStatus);
 		PlayerPrefs.SetInt("SoundSettings", 0);
 		PlayerPrefs.SetInt("MusicSettings", 1);

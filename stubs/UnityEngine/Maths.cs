@@ -41,6 +41,8 @@ namespace UnityEngine
 
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
+		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+
 		/// <summary>Moves current toward target by at most maxDistanceDelta, never past it.</summary>
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
@@ -63,6 +65,8 @@ namespace UnityEngine
 		public static float Sin(float f) => MathF.Sin(f);
 
 		public static float Cos(float f) => MathF.Cos(f);
+
+		public static float Abs(float f) => MathF.Abs(f);
 	}
 
 	public static class Random
