@@ -113,11 +113,11 @@ public class scrMovingLight : MonoBehaviour
 		{
 			// The circle passes through the start point: when the parameter is 0 the target is the
 			// centre itself.
-			Vector3 sourceCircley = new Vector3(trmCircleCenter.x - fltMoveXRadius * Mathf.Cos(fltCircleParameter)
+			Vector3 vecCircleCoordinate = new Vector3(trmCircleCenter.x - fltMoveXRadius * Mathf.Cos(fltCircleParameter)
 				+ fltMoveXRadius, trmCircleCenter.y - fltMoveXRadius * Mathf.Sin(fltCircleParameter), 0);
 			// The step limit of fltSpeed*10 is large enough that the lamp stays close to the
 			// computed circle point.
-			transform.position = Vector3.MoveTowards(transform.position, sourceCircley, fltSpeed * 10);	// движение по окружности
+			transform.position = Vector3.MoveTowards(transform.position, vecCircleCoordinate, fltSpeed * 10);	// движение по окружности
 			fltCircleParameter -= fltSpeed * fltMoveYDirection;
 			// trmTarget equals trmSource in circular mode, so the centre stays where it is.
 			trmCircleCenter += (trmTarget - trmCircleCenter) * fltSpeed;
