@@ -4,7 +4,7 @@ public class scrCamera : MonoBehaviour {
 
 	public void Awake() {
 		// Target aspect ratio of 16:9.
-		double dblScreenAspectRatio = 1.7777777777777777;
+		float fltScreenAspectRatio = 16f / 9f;
 
 		DontDestroyOnLoad(this);
 
@@ -12,8 +12,8 @@ public class scrCamera : MonoBehaviour {
 
 		// Narrower screens get a larger orthographic size so the width seen at 16:9 stays visible;
 		// for example, at 4:3 the size becomes 10 * 1.778 / 1.333 = 13.33.
-		if(camera.aspect <= (float)dblScreenAspectRatio) {
-			camera.orthographicSize = fltNewOrthographicSize * ((float)dblScreenAspectRatio / camera.aspect);
+		if(camera.aspect <= fltScreenAspectRatio) {
+			camera.orthographicSize = fltNewOrthographicSize * (fltScreenAspectRatio / camera.aspect);
 		} else {
 			camera.orthographicSize = fltNewOrthographicSize;
 		}
