@@ -43,11 +43,9 @@ public class scrGUIController : MonoBehaviour {
 			}
 			objGUIEnd_RestartButton.SetActive(false);
 
-			Vector3 vecPosition = transform.position;
-
 			// Hides the tutorial only once the GUI sits at z = -11, which is exactly where the
 			// controller's +30 shift should leave it, so this check relies on that exact position.
-			if(vecPosition.z == -11 && bolTutorial) {
+			if(transform.position.z == -11 && bolTutorial) {
 				objGUI_TutorialContainer.SetActive(false);
 			}
 		} else {
