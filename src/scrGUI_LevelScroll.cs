@@ -83,8 +83,7 @@ public class scrGUI_LevelScroll : MonoBehaviour {
 				// INPUT CHECK
 				bolInput = true;
 
-				Vector3 vec3MousePosition = Input.mousePosition;
-				if(vec3MousePosition.x - fltMouseDeltaPosition != 0)
+				if(Input.mousePosition.x - fltMouseDeltaPosition != 0)
 				{
 					if(intWorldSelectionScreen == lnkLevelController.intCurrentWorld)
 					{
@@ -102,7 +101,7 @@ public class scrGUI_LevelScroll : MonoBehaviour {
 		if(!bolInput && lnkLevelController.intCurrentWorld != 0)
 		{
 			// When input stops, snaps back at 0.75 units per frame to the current page's x.
-			transform.position = Vector3.MoveTowards(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(-2 * fltHalfScreen * lnkLevelController.intCurrentSelectionScreen, transform.position.y, transform.position.z), 0.75f);
+			transform.position = Vector3.MoveTowards(transform.position, new Vector3(-2 * fltHalfScreen * lnkLevelController.intCurrentSelectionScreen, transform.position.y, transform.position.z), 0.75f);
 		}
 
 		// Stored every frame, even when no drag happens, so the next delta is measured from the
@@ -117,7 +116,7 @@ public class scrGUI_LevelScroll : MonoBehaviour {
 			lnkLevelController.intCurrentSelectionScreen = 0;
 
 			// Move screen towards left
-			transform.position = Vector3.MoveTowards(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(-2 * fltHalfScreen * lnkLevelController.intCurrentSelectionScreen, transform.position.y, transform.position.z), 2 * fltHalfScreen);
+			transform.position = Vector3.MoveTowards(transform.position, new Vector3(-2 * fltHalfScreen * lnkLevelController.intCurrentSelectionScreen, transform.position.y, transform.position.z), 2 * fltHalfScreen);
 		}
 	}
 
